@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Music : MonoBehaviour
+{
+	public AudioClip fon;
+
+	private void Start()
+	{
+		if (Menu.ismusic)
+		{
+			base.GetComponent<AudioSource>().volume = 0.5f;
+			AudioSource.PlayClipAtPoint(this.fon, base.transform.position);
+		}
+	}
+
+	private void Update()
+	{
+		if (Menu.ismusic)
+		{
+			base.GetComponent<AudioSource>().volume = 0.5f;
+			if (GameObject.Find("One shot audio") == null)
+			{
+				AudioSource.PlayClipAtPoint(this.fon, base.transform.position);
+			}
+		}
+		else
+		{
+			base.GetComponent<AudioSource>().volume = 0f;
+			base.GetComponent<AudioSource>().Stop();
+		}
+	}
+}
