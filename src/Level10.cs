@@ -127,10 +127,9 @@ public class Level10 : MonoBehaviour {
         {
             canvasigr.gameObject.SetActive(true);
             ispause = false;
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 5; i++)
             {
-                // This loop covers all 20 buttons, so buttons 5 to 19 also get the extra pushes
-                // from the loops below.
+                // Each group of five buttons gets its own push, as in Level6 and Level13.
                 Cube[i].GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0002f, -0.00025f), ForceMode2D.Force);
             }
             for (int i = 5; i < 10; i++)

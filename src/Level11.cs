@@ -82,10 +82,11 @@ public class Level11 : MonoBehaviour {
                 // 1 unit over 0.5 s gives 4. If time is 0, the result is infinity.
                 ay = Mathf.Abs(2 * (y2 - y1) / time);
 
-                // vectory is never reset to anything else, so once an upward swipe is seen, every
-                // later swipe pushes up.
+                // An upward swipe pushes the plank up, a downward one pushes it down.
                 if (y1 < y2)
                     vectory = 1;
+                else
+                    vectory = -1;
 
                 // A zero y is used as a marker for no press, so a swipe that starts or ends at
                 // exactly y = 0 is ignored.

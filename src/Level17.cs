@@ -118,6 +118,8 @@ public class Level17 : MonoBehaviour
 
             issuccess = true;
 
+            isclick = new bool[5];
+
             Generate();
 
             count = 0;

@@ -9,17 +9,16 @@ using UnityEngine.UI;
 [RequireComponent(typeof(AudioSource))]
 public class Level26 : MonoBehaviour
 {
-    public Button[] Cube = new Button[15];
+    public Button[] Cube = new Button[35];
     public Text textMain;
-    public Text[] textCube = new Text[15];
+    public Text[] textCube = new Text[35];
     public Image btnMain;
     int[] Number = new int[10];
     int mainnum;
     public AudioClip touch;
     public Color[] cl = new Color[6];
     /// <summary>
-    /// Generate fills 35 entries, so Cube and textCube must hold at least 35 elements even though
-    /// they are declared with 15.
+    /// Generate fills 35 entries, one for each of the 35 buttons.
     /// </summary>
     int[] Number1 = new int[35];
     private bool isstart, ispause;

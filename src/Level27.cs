@@ -93,7 +93,7 @@ public class Level27 : MonoBehaviour
         var clone = Instantiate(go[UnityEngine.Random.Range(0, 6)]);
         clone.gameObject.SetActive(true);
         clone.transform.position = new Vector3(-8f, 4.1f, 5f);
-        clone.GetComponent<SpriteRenderer>().color = cl[UnityEngine.Random.Range(0,16)];
+        clone.GetComponent<SpriteRenderer>().color = cl[UnityEngine.Random.Range(0,6)];
         goobj[countgoobj] = clone;
         countgoobj++;
         yield return new WaitForSeconds(1.5f);

@@ -31,9 +31,8 @@ public class Level6 : MonoBehaviour
 
     void Start()
     {
-        // Only indices 0 to 98 are filled with 1 to 99; index 99 stays 0, and the shuffle can move
-        // that 0 onto a button.
-        for (int i = 0; i < 99; i++)
+        // All 100 slots are filled with 1 to 100, so no 0 can be dealt onto a button.
+        for (int i = 0; i < 100; i++)
         {
             NumberArray[i] = i + 1;
         }

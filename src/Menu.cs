@@ -413,6 +413,7 @@ public class Menu : MonoBehaviour
 	public void PressRestore()
     {
 		buyPanel.gameObject.SetActive(false);
+		pr.RestorePurchases();
 		Debug.Log("PressRestore");
 		marketserver.scene = "m";
 		marketserver.isrestore = true;

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class infopanel : MonoBehaviour {
 
-	public Text[] txt = new Text[24];
+	public Text[] txt = new Text[26];
 	private int[] koef = new int[] {1,6,3,6,2,15,6,10,6,8,
 										10,3,2,6,3,3,20,10,10,2,
 										3,6,10,10,6,6,1,1,1,1};

@@ -183,8 +183,8 @@ public class mainscriptbonus : MonoBehaviour {
 	public void PressCoin()
 	{
 		Splash.coins+=score;
-		string text = Shifr.Encrypt("coins","PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1",2,"16CHARSLONG12345",256);
-		string text1 = Shifr.Encrypt(Splash.coins.ToString(),"PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1",2,"16CHARSLONG12345",256);	
+		string text = Shifr.Encrypt("coins","PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);
+		string text1 = Shifr.Encrypt(Splash.coins.ToString(),"PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);	
 		PlayerPrefs.SetString(text,text1);
 		PlayerPrefs.Save();
 		SceneManager.LoadScene("Levels");

@@ -247,8 +247,8 @@ public class marketserver : MonoBehaviour {
 				idname = idname.Replace("level","");
 				int id_level = Convert.ToInt32(idname);
 				Levels.isactive[id_level-1] = true;
-				string shifrtext2 = Shifr.Encrypt("level_active"+id_level.ToString(),"PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1",2,"16CHARSLONG12345",256);
-				string shifrtext3 = Shifr.Encrypt("level_active1"+id_level.ToString(),"PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1",2,"16CHARSLONG12345",256);
+				string shifrtext2 = Shifr.Encrypt("level_active"+id_level.ToString(),"PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);
+				string shifrtext3 = Shifr.Encrypt("level_active1"+id_level.ToString(),"PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);
 				PlayerPrefs.SetString(shifrtext2, shifrtext3);
 
 			}

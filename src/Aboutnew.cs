@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Aboutnew : MonoBehaviour {
+
+	public static string scene = string.Empty;
+}
