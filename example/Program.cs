@@ -50,11 +50,13 @@ public static class Host
 			?? throw new ArgumentException("no " + name + " in this scene");
 	}
 
-	// Script.field or Script.field[i]: a GameObject or component that a script holds.
+	// Script, Script.field or Script.field[i]: a script's object, or a GameObject or component that it holds.
 	static object Ref(string text)
 	{
 		var parts = text.Split('.', '[', ']');
 		var script = Script(parts[0]);
+		if (parts.Length == 1)
+			return script.gameObject;
 		var value = script.GetType().GetField(parts[1]).GetValue(script);
 		return parts.Length > 2 ? ((Array)value).GetValue(int.Parse(parts[2])) : value;
 	}
@@ -80,6 +82,15 @@ public static class Host
 			return text;
 		var value = Ref(text);
 		return type == typeof(GameObject) || type.IsInstanceOfType(value) ? value : ((GameObject)value).GetComponent(type);
+	}
+
+	// The physics' part: each object's scripts are told of the other.
+	public static void Collide(GameObject first, GameObject second)
+	{
+		foreach (var m in first.Components.OfType<MonoBehaviour>().ToArray())
+			m.Send("OnCollisionEnter2D", new Collision2D { gameObject = second });
+		foreach (var m in second.Components.OfType<MonoBehaviour>().ToArray())
+			m.Send("OnCollisionEnter2D", new Collision2D { gameObject = first });
 	}
 
 	// Runs one command; false at quit.
@@ -136,11 +147,7 @@ public static class Host
 						target.SetActive(bool.Parse(a[3]));
 					break;
 				case "collide":
-					GameObject first = Object(a[1]), second = Object(a[2]);
-					foreach (var m in first.Components.OfType<MonoBehaviour>().ToArray())
-						m.Send("OnCollisionEnter2D", new Collision2D { gameObject = second });
-					foreach (var m in second.Components.OfType<MonoBehaviour>().ToArray())
-						m.Send("OnCollisionEnter2D", new Collision2D { gameObject = first });
+					Collide(Object(a[1]), Object(a[2]));
 					break;
 				case "focus":
 					foreach (var m in Player.Objects.SelectMany(o => o.Components).OfType<MonoBehaviour>().ToArray())
