@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -215,6 +216,10 @@ public class JobTests
 		Game.Restart();
 		Assert.Equal(1, Splash.coins);
 		Assert.False(Menu.isopenpresent);
+		PlayerPrefs.SetString("presenttime", DateTime.UtcNow.Ticks.ToString());
+		Game.Do("wait 0.1");
+		Assert.True(Menu.isopenpresent);
+		Assert.Equal("00:00:00", Timer.timershow);
 	}
 
 	[Fact]
@@ -276,6 +281,35 @@ public class JobTests
 		var said = Game.Do("key Escape", "press Menu.PressRestore", "wait 0.1");
 		Assert.Contains("Restoriing!!!!", said);
 		Assert.Equal("Menu", Scenes.Name);
+	}
+
+	static string Visit(int countenter)
+	{
+		PlayerPrefs.SetInt("countenter", countenter);
+		Game.Open(2);
+		return Game.Do("press MainScript.PressStart", "wait 60", "wait 0.1");
+	}
+
+	[Fact]
+	public void AdsShowTheBannerUntilRemovedAndTheOthersAtTheirVisitCounts()
+	{
+		Game.Start(online: true);
+		Assert.Contains("Ad: AppLovin banner", Game.Do("press Menu.PressStart"));
+		Assert.Contains("GetDataBaner", Visit(4));
+		Assert.Equal(10, PlayerPrefs.GetInt("countenter"));
+		Assert.NotNull(forAbout.full_tex);
+		Visit(14);
+		Assert.Same(forAbout.full_tex, Game.Get<Result>().baner.texture);
+		Assert.Equal(20, PlayerPrefs.GetInt("countenter"));
+		Assert.Contains("Ad: Chartboost interstitial", Visit(24));
+		Visit(34);
+		Assert.NotNull(forAbout.baner_creative[2]);
+		Assert.Same(forAbout.baner_creative[2], Game.Get<Result>().banercreative.texture);
+		Assert.Contains("Ad: AppLovin interstitial", Visit(39));
+		Assert.Equal(0, PlayerPrefs.GetInt("countenter"));
+
+		Game.Save("ads", "1");
+		Assert.DoesNotContain("Ad: AppLovin banner", Game.Do("key Escape"));
 	}
 
 	[Fact]
