@@ -167,7 +167,7 @@ public static class Host
 						{
 							var texts = f.GetValue(m) as Text[] ?? new[] { f.GetValue(m) as Text };
 							for (int i = 0; i < texts.Length; i++)
-								if (texts[i] != null && texts[i].gameObject.activeSelf && texts[i].text != "")
+								if (texts[i] != null && texts[i].gameObject.activeSelf)
 									Console.WriteLine(m.GetType().Name + "." + f.Name + (f.FieldType.IsArray ? "[" + i + "]" : "") + ": " + texts[i].text);
 						}
 					break;

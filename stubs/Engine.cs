@@ -323,11 +323,12 @@ namespace UnityEngine
 			frames++;
 			Time.deltaTime = Time.timeScale / 60f;
 			clock += Time.deltaTime;
-			foreach (var m in Scripts().Where(m => !m.started))
-			{
-				m.started = true;
-				m.Send("Start");
-			}
+			foreach (var m in Scripts())
+				if (!m.started && m.gameObject.activeSelf && m.enabled)
+				{
+					m.started = true;
+					m.Send("Start");
+				}
 			foreach (var m in Scripts())
 				if (m.gameObject.activeSelf && m.enabled)
 					m.Send("Update");
