@@ -74,6 +74,7 @@ public class Splash : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 		SceneManager.LoadScene("Menu");
 
+		// Read last, so that a corrupt entry, printed as an exception, still lets the menu open.
 		string coin = Shifr.Encrypt("coins");
 		if (PlayerPrefs.HasKey(coin))
 		{
