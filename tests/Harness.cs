@@ -58,22 +58,31 @@ public static class Game
 		Host.Start();
 	}
 
-	// Runs the commands and returns what they printed.
-	public static string Do(params string[] commands)
+	// What the game printed while it did that.
+	public static string Said(Action action)
 	{
 		var output = new StringWriter();
 		var console = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			foreach (var c in commands)
-				Host.Do(c);
+			action();
 		}
 		finally
 		{
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+
+	// Runs the commands and returns what they printed.
+	public static string Do(params string[] commands)
+	{
+		return Said(() =>
+		{
+			foreach (var c in commands)
+				Host.Do(c);
+		});
 	}
 
 	public static T Get<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();

@@ -52,18 +52,7 @@ public class RuleTests
 		Game.Start();
 		PlayerPrefs.SetString(Shifr.Encrypt("coins"), "not a number");
 		PlayerPrefs.Save();
-		var said = new System.IO.StringWriter();
-		var console = Console.Out;
-		Console.SetOut(said);
-		try
-		{
-			Game.Restart();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Exception in Splash.Start", said.ToString());
+		Assert.Contains("Exception in Splash.Start", Game.Said(Game.Restart));
 		Assert.Equal("Menu", Scenes.Name);
 		Assert.Equal(0, Splash.coins);
 	}
