@@ -109,14 +109,7 @@ public static class Host
 					var script = Script(names[0]);
 					var method = script.GetType().GetMethod(names[1]);
 					var args = method.GetParameters().Select((p, i) => Argument(a[2 + i], p.ParameterType)).ToArray();
-					try
-					{
-						method.Invoke(script, args);
-					}
-					catch (TargetInvocationException e)
-					{
-						Console.WriteLine("Exception in " + a[1] + ": " + e.InnerException.Message);
-					}
+					script.Send(names[1], args);
 					Frame();
 					break;
 				case "tap":
