@@ -50,10 +50,16 @@ public static class Host
 			?? throw new ArgumentException("no " + name + " in this scene");
 	}
 
-	// Script, Script.field or Script.field[i]: a script's object, or a GameObject or component that it holds.
+	// Script, Script.field or Script.field[i]: a script's object, or a GameObject or component that it holds;
+	// Script[i]: the i-th object carrying that script, in the order they were made; else a scene object's name.
 	static object Ref(string text)
 	{
 		var parts = text.Split('.', '[', ']');
+		var carriers = Player.Objects.Where(o => o.Components.Any(c => c.GetType().Name == parts[0]));
+		if (parts.Length > 1 && int.TryParse(parts[1], out int n))
+			return carriers.ElementAt(n);
+		if (parts.Length == 1 && !carriers.Any())
+			return GameObject.Find(text) ?? throw new ArgumentException("no " + text + " in this scene");
 		var script = Script(parts[0]);
 		if (parts.Length == 1)
 			return script.gameObject;
@@ -84,13 +90,13 @@ public static class Host
 		return type == typeof(GameObject) || type.IsInstanceOfType(value) ? value : ((GameObject)value).GetComponent(type);
 	}
 
-	// The physics' part: each object's scripts are told of the other.
-	public static void Collide(GameObject first, GameObject second)
+	// The physics' part: each object's scripts are told of the other, as the two start or stop touching.
+	static void Collide(GameObject first, GameObject second, string message)
 	{
 		foreach (var m in first.Components.OfType<MonoBehaviour>().ToArray())
-			m.Send("OnCollisionEnter2D", new Collision2D { gameObject = second });
+			m.Send(message, new Collision2D { gameObject = second });
 		foreach (var m in second.Components.OfType<MonoBehaviour>().ToArray())
-			m.Send("OnCollisionEnter2D", new Collision2D { gameObject = first });
+			m.Send(message, new Collision2D { gameObject = first });
 	}
 
 	// Runs one command; false at quit.
@@ -140,7 +146,10 @@ public static class Host
 						target.SetActive(bool.Parse(a[3]));
 					break;
 				case "collide":
-					Collide(Object(a[1]), Object(a[2]));
+					Collide(Object(a[1]), Object(a[2]), "OnCollisionEnter2D");
+					break;
+				case "leave":
+					Collide(Object(a[1]), Object(a[2]), "OnCollisionExit2D");
 					break;
 				case "focus":
 					foreach (var m in Player.Objects.SelectMany(o => o.Components).OfType<MonoBehaviour>().ToArray())
@@ -165,7 +174,7 @@ public static class Host
 						}
 					break;
 				default:
-					Console.WriteLine("commands: press, tap, drag, key, wait, set, collide, focus, show, quit");
+					Console.WriteLine("commands: press, tap, drag, key, wait, set, collide, leave, focus, show, quit");
 					break;
 			}
 		}

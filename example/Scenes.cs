@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Scenes
@@ -55,8 +56,7 @@ public static class Scenes
 			if (bonus == 14)
 				add(typeof(bonuslevel14));
 			if (bonus == 21)
-				foreach (var c in ((bonuslevel21)add(typeof(bonuslevel21))).cube)
-					c.tag = "cube";
+				Launchers(((bonuslevel21)add(typeof(bonuslevel21))).cube);
 			add(typeof(musicforbtn));
 			add(typeof(scriptformusic));
 		}
@@ -65,8 +65,10 @@ public static class Scenes
 	}
 
 	// A scene file's values: every public object field gets an object of its own, named after the field.
+	// The play field's objects, those of a level's own scripts, have colliders; the frame's and the UI's don't.
 	static void Fill(Component script)
 	{
+		bool field = Regex.IsMatch(script.GetType().Name, @"^(Level|bonuslevel)\d");
 		foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (f.FieldType == typeof(string) && f.GetValue(script) == null)
@@ -75,23 +77,34 @@ public static class Scenes
 			{
 				for (int i = 0; i < items.Length; i++)
 					if (items.GetValue(i) == null)
-						items.SetValue(New(f.Name, f.FieldType.GetElementType()), i);
+						items.SetValue(New(f.Name, f.FieldType.GetElementType(), field), i);
 			}
 			else if (f.GetValue(script) == null)
-				f.SetValue(script, New(f.Name, f.FieldType));
+				f.SetValue(script, New(f.Name, f.FieldType, field));
 		}
 	}
 
-	static object New(string name, Type type)
+	static object New(string name, Type type, bool field)
 	{
 		if (type == typeof(string))
 			return "";
 		if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly))
 			return null;
 		var go = new GameObject(name);
-		if (type == typeof(GameObject) || type == typeof(Transform))
+		if (field && (type == typeof(GameObject) || type == typeof(Transform)))
 			go.AddComponent<BoxCollider2D>();
 		return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
+	}
+
+	// The cubes wait, inactive, at the left launcher, where the code parks them.
+	static void Launchers(GameObject[] cubes)
+	{
+		foreach (var c in cubes)
+		{
+			c.tag = "cube";
+			c.transform.position = new Vector3(-5.02f, -7.82f, 5);
+			c.SetActive(false);
+		}
 	}
 
 	static void Inspector(int level, Component script, Func<Type, Component> add)
@@ -124,6 +137,7 @@ public static class Scenes
 				break;
 			case 11:
 				add(typeof(finish22));
+				((Level11)script).Planka.tag = "s1";
 				break;
 			case 12:
 				for (int i = 0; i < 6; i++)
@@ -137,13 +151,16 @@ public static class Scenes
 					c.AddComponent<cubefor18>();
 				break;
 			case 21:
-				foreach (var c in ((Level21)script).cube)
-					c.tag = "cube";
+				Launchers(((Level21)script).cube);
 				break;
 			case 24:
 				((Level24)script).mainCube.AddComponent<cubefor24>();
 				foreach (var c in ((Level24)script).line)
+				{
 					c.tag = "s1";
+					c.transform.position = new Vector3(0, 9, 0);
+					c.SetActive(false);
+				}
 				break;
 			case 25:
 				for (int i = 0; i < 20; i++)
@@ -154,16 +171,26 @@ public static class Scenes
 				break;
 			case 27:
 				foreach (var c in ((Level27)script).go)
+				{
 					c.AddComponent<coliderfor27>();
+					c.SetActive(false);
+				}
+				((Level27)script).left.transform.position = new Vector3(-3, 0, 0);
+				((Level27)script).right.transform.position = new Vector3(3, 0, 0);
+				new GameObject("floor").layer = 17;
+				new GameObject("finish").layer = 16;
 				break;
 			case 28:
 				((Level28)script).go.AddComponent<collider28>();
+				((Level28)script).go.SetActive(false);
+				new GameObject("floor");
 				break;
 			case 29:
 				for (int i = 0; i < 8; i++)
 				{
 					((Level29)script).go[i].name = i.ToString();
 					((Level29)script).go[i].tag = "cube";
+					((Level29)script).go[i].transform.position = new Vector3(i < 4 ? -1.5f : -3, 1.5f * (i % 4) - 2, 0);
 				}
 				break;
 		}

@@ -50,9 +50,9 @@ public class MainScript : MonoBehaviour
     // метод захватывает неактивность игры если приложение свернуто
     void OnApplicationFocus(bool focusStatus)
     {
-        // Losing focus pauses the game; timeScale 0 also stops physics, and resuming goes through
-        // PressPause.
-        ispause = !focusStatus;
+        // The pause state follows focusStatus as passed. When it is true, timeScale 0 also stops
+        // physics, and resuming goes through PressPause.
+        ispause = focusStatus;
 
 			if (ispause == true)
 			{
@@ -100,6 +100,7 @@ public class MainScript : MonoBehaviour
              fon.SetActive(true);
              fon10.SetActive(false);
              isstart = false;
+             score = 0;
              Result.countenterinscene = 0;
              zatemnyalka.gameObject.SetActive(true);
          }

@@ -239,7 +239,7 @@ public class Result : MonoBehaviour
 		savescore = 0;
 		}
 	
-		if(level!=26){
+		if(level!=26 && level!=30){
 		if (Levels.isactive[level])
         {
             btnNext.gameObject.SetActive(true);
@@ -539,9 +539,9 @@ public class Result : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(pause);
             }
-			// From level 26 play wraps to Level1. Otherwise the next level loads only when
+			// From level 26 and from level 30, the last, play wraps to Level1. Otherwise the next level loads only when
 			// Levels.isactive[level] is set, and the tap does nothing if it is not.
-			if(level!=26){
+			if(level!=26 && level!=30){
             if (Levels.isactive[level])
             {
                 SceneManager.LoadScene("Level" + (level + 1).ToString());

@@ -172,6 +172,7 @@ public class forAbout : MonoBehaviour {
 			for(int j=0;j<creativeCount;j++)
 			{
 				id_creative[j] = (string)N["results"][0]["project_files"][j]["id"];
+				link_creative[j + 1] = (string)N["results"][0]["link"];
 			
 				
 			}

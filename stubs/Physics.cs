@@ -13,7 +13,13 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float mass = 1;
 		public float gravityScale = 1;
-		public bool isKinematic;
+		bool kinematic;
+		// Switching it on stops the body.
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set { if (value && !kinematic) velocity = Vector2.zero; kinematic = value; }
+		}
 		public RigidbodyConstraints2D constraints;
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)

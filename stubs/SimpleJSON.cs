@@ -1,5 +1,5 @@
 // Stand-in for the SimpleJSON library (namespace SimpleJSON), which no registry serves: built on System.Text.Json.
-// A missing key or index gives an empty node (Count 0, ToString() "", string null).
+// A missing key or index gives an empty node (Count 0, ToString() "", string null); a text that is not JSON gives null.
 using System;
 using System.Linq;
 using System.Text.Json;
@@ -16,7 +16,7 @@ namespace SimpleJSON
 			}
 			catch (Exception e) when (e is JsonException || e is ArgumentException)
 			{
-				return new JSONNode(null);
+				return null;
 			}
 		}
 	}

@@ -34,6 +34,13 @@ public static class Game
 	{
 		Player.Reset();
 		Environment.SetEnvironmentVariable("GAME_DATA", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		Serve(online);
+		Restart();
+	}
+
+	// With the server stand-in, or with every server call refused.
+	public static void Serve(bool online)
+	{
 		if (online && server == null)
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -44,7 +51,6 @@ public static class Game
 			serverAddress = "http://127.0.0.1:" + port;
 		}
 		Environment.SetEnvironmentVariable("GAME_SERVER", online ? serverAddress : "http://127.0.0.1:9");
-		Restart();
 	}
 
 	// The game closed (PlayerPrefs saved, as Unity does on quit) and started again.

@@ -106,10 +106,14 @@ public class JobTests
 		Game.Do("press MainScript.PressPause", "wait 5");
 		Assert.True(main.pausepanel.gameObject.activeSelf);
 		Assert.Equal("58", main.textTimer.text);
-		Game.Do("press MainScript.PressPause", "focus false", "wait 5");
+		Game.Do("press MainScript.PressPause", "focus false", "focus true", "press Level2.PressDurk", "wait 5");
 		Assert.True(main.pausepanel.gameObject.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("58", main.textTimer.text);
+		Assert.Equal("1", main.textScore.text);
+		Game.Do("press MainScript.PressPause", "wait 1");
+		Assert.False(main.pausepanel.gameObject.activeSelf);
+		Assert.Equal("57", main.textTimer.text);
 
 		Game.Do("press MainScript.PressRestart");
 		Assert.Equal(Splash.textQuestionRestart, main.textQuestion.text);
@@ -123,7 +127,8 @@ public class JobTests
 		Assert.Equal("Result", Scenes.Name);
 		Assert.Equal(1, Result.score);
 
-		Game.Open(2);
+		Game.Open(1);
+		Assert.Equal("0", Game.Get<MainScript>().textScore.text);
 		Game.Do("press MainScript.PressMenu");
 		Assert.Equal(Splash.textQuestionMenu, Game.Get<MainScript>().textQuestion.text);
 		Game.Do("press MainScript.PressYes");
@@ -164,6 +169,13 @@ public class JobTests
 		Assert.Equal("Levels", Scenes.Name);
 		Game.Do("press Levels.PressLevel 2", "press MainScript.PressStart", "wait 61", "key Escape");
 		Assert.Equal("Levels", Scenes.Name);
+
+		var said = Game.Do("press Levels.PressLevel 30", "press Levels.PressYes", "press MainScript.PressStart", "set Level30.go position 0 -1", "tap 0 0", "wait 61");
+		Assert.DoesNotContain("Exception", said);
+		Assert.Equal("New best! 10", Game.Get<Result>().textScore.text);
+		Assert.Equal("10", Game.Saved("level30"));
+		Game.Do("wait 4", "press Result.PressNext");
+		Assert.Equal("level1", Scenes.Name);
 	}
 
 	[Fact]
@@ -211,7 +223,9 @@ public class JobTests
 		Assert.False(Menu.isopenpresent);
 		Assert.StartsWith("00:59:", Timer.timershow);
 
-		Game.Do("press mainscriptbonus.PressStart", "set bonuslevel21.cube[0] position 3 3", "tap 3 3", "press mainscriptbonus.PressCoin");
+		Game.Do("press mainscriptbonus.PressStart", "wait 1");
+		var cube = Game.Get<bonuslevel21>().cube.First(c => c.activeSelf).transform.position;
+		Game.Do(FormattableString.Invariant($"tap {cube.x} {cube.y}"), "press mainscriptbonus.PressCoin");
 		Assert.Equal("Levels", Scenes.Name);
 		Game.Restart();
 		Assert.Equal(1, Splash.coins);
@@ -305,6 +319,7 @@ public class JobTests
 		Visit(34);
 		Assert.NotNull(forAbout.baner_creative[2]);
 		Assert.Same(forAbout.baner_creative[2], Game.Get<Result>().banercreative.texture);
+		Assert.Contains("OpenURL: http://studio.example/70", Game.Do("press Result.PressBanerCreative"));
 		Assert.Contains("Ad: AppLovin interstitial", Visit(39));
 		Assert.Equal(0, PlayerPrefs.GetInt("countenter"));
 

@@ -65,10 +65,16 @@ public class LevelTests
 		Assert.Equal(150, MainScript.score);
 	}
 
+	static void Tap(GameObject target)
+	{
+		var p = target.transform.position;
+		Game.Do(FormattableString.Invariant($"tap {p.x} {p.y}"));
+	}
+
 	[Fact]
 	public void Level7ScoresATapOnTheCube()
 	{
-		Start<Level7>(7, "set Level7.Cube position 3 3 -1", "tap 3 3");
+		Start<Level7>(7, "tap 0 0");
 		Assert.Equal(1, MainScript.score);
 		Game.Do("tap -3 -3");
 		Assert.Equal(1, MainScript.score);
@@ -125,7 +131,7 @@ public class LevelTests
 		Game.Do("drag 0 -3 0 -5 0.5");
 		Assert.True(plank.velocity.y < up);
 
-		Game.Do("set Level11.Planka tag s1", "collide finish22 Level11.Planka", "wait 0.1");
+		Game.Do("collide finish22 Level11.Planka", "wait 0.1");
 		Assert.Equal(1, MainScript.score);
 		Assert.Equal(-6.4f, level.Planka.transform.position.y, 1);
 	}
@@ -217,10 +223,14 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Level21ScoresATappedCube()
+	public void Level21ScoresACubeTappedInFlight()
 	{
-		Start<Level21>(21, "set Level21.cube[0] position 3 3 -1", "tap 3 3");
+		var level = Start<Level21>(21, "wait 1");
+		var cube = level.cube.First(c => c.activeSelf);
+		Assert.True(cube.transform.position.y > -7.82f);
+		Tap(cube);
 		Assert.Equal(1, MainScript.score);
+		Assert.False(cube.activeSelf);
 	}
 
 	[Fact]
@@ -244,10 +254,19 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Level24ScoresEachLinePassed()
+	public void Level24ScoresEachLinePassedAndStopsWhileTheCubeTouchesOne()
 	{
-		Start<Level24>(24, "wait 5");
-		Assert.Equal(7, MainScript.score);
+		var level = Start<Level24>(24, "wait 5");
+		Assert.Equal(0, MainScript.score);
+		Assert.InRange(level.line.Count(l => l.activeSelf), 1, 2);
+		int i = Array.FindIndex(level.line, l => l.activeSelf);
+		Game.Do("collide Level24.mainCube Level24.line[" + i + "]", "wait 1");
+		Assert.Equal(0, Level24.speed);
+		float y = level.line[i].transform.position.y;
+		Game.Do("wait 1");
+		Assert.Equal(y, level.line[i].transform.position.y);
+		Game.Do("leave Level24.mainCube Level24.line[" + i + "]", "wait 8");
+		Assert.True(MainScript.score > 0);
 	}
 
 	[Fact]
@@ -255,7 +274,7 @@ public class LevelTests
 	{
 		var level = Start<Level25>(25, "wait 0.1");
 		int shape = Array.FindIndex(level.fig, f => f.tag == level.tagright);
-		Game.Do("set Level25.fig[" + shape + "] position 0 0 -1", "drag 0 0 5 0 0.1", "wait 0.05");
+		Game.Do("set Level25.fig[" + shape + "] position 0 0 -1", "drag 0 0 5 0 0.1", "wait 1.5");
 		Assert.Equal(1, MainScript.score);
 	}
 
@@ -272,37 +291,40 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Level27KeepsSpawningAndScoresAtTheFinish()
+	public void Level27DropsAPieceOnATapKeepsSpawningAndScoresAtTheFinish()
 	{
-		var level = Start<Level27>(27, "wait 8");
-		Func<int> pieces = () => Player.Objects.Count(o => o.GetComponent<coliderfor27>() != null);
-		Assert.Equal(6 + 6, pieces());
-		level.left.layer = 16;
-		Game.Do("collide Level27.go[0] Level27.left", "wait 0.1");
+		Start<Level27>(27, "wait 1", "tap 0 0");
+		Func<GameObject[]> pieces = () => Player.Objects.Where(o => o.activeSelf && o.GetComponent<coliderfor27>() != null).ToArray();
+		var first = pieces().Single();
+		float x = first.transform.position.x;
+		Game.Do("wait 0.3");
+		Assert.Equal(x, first.transform.position.x);
+		Assert.True(first.transform.position.y < 4.1f);
+
+		Game.Do("collide coliderfor27[6] floor", "wait 7");
+		Assert.Equal(18, first.layer);
+		Assert.Equal(6, pieces().Length);
+		Game.Do("collide coliderfor27[7] finish", "wait 0.1");
 		Assert.Equal(1, MainScript.score);
-		Assert.Equal(6, pieces());
+		Assert.Empty(pieces());
 	}
 
 	[Fact]
 	public void Level28ScoresAPieceLandedOnOneOfItsColour()
 	{
-		var level = Start<Level28>(28, "wait 0.1");
-		Func<GameObject[]> pieces = () => Player.Objects.Where(o => o != level.go && o.GetComponent<collider28>() != null).ToArray();
-		var first = pieces().Single();
-		Host.Collide(first, level.gameObject);
-		Game.Do("wait 0.1");
-		var second = pieces().Single(o => o != first);
-		second.tag = first.tag;
-		Host.Collide(second, first);
-		Game.Do("wait 0.1");
+		Start<Level28>(28, "wait 0.1", "collide collider28[1] floor", "wait 0.1");
+		Func<GameObject[]> pieces = () => Player.Objects.Where(o => o.activeSelf && o.GetComponent<collider28>() != null).ToArray();
+		GameObject first = pieces()[0], second = pieces()[1];
+		Game.Do("set collider28[2] tag " + first.tag, "collide collider28[2] collider28[1]", "wait 0.1");
 		Assert.Equal(1, MainScript.score);
 		Assert.DoesNotContain(first, pieces());
+		Assert.DoesNotContain(second, pieces());
 	}
 
 	[Fact]
 	public void Level29ScoresACubeFlickedAcross()
 	{
-		Start<Level29>(29, "set Level29.go[0] position -1 0 -1", "drag -1 0 5 0 0.1", "wait 0.1");
+		Start<Level29>(29, "drag -1.5 -2 5 0 0.1", "wait 0.1");
 		Assert.Equal(1, MainScript.score);
 	}
 

@@ -47,6 +47,19 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AnOfflineFirstStartLeavesTheItemListToBeFetchedOnline()
+	{
+		Game.Start();
+		Assert.False(PlayerPrefs.HasKey("Price"));
+		Game.Serve(true);
+		Game.Restart();
+		Assert.True(PlayerPrefs.HasKey("Price"));
+		addcoins.coin = 50;
+		var said = Game.Do("wait 0.1", "press Menu.PressStart", "press Levels.PressLevel 8", "press Levels.PressYes");
+		Assert.Contains("{\"items\": [{\"code_name\":\"level8\"} ]}", said);
+	}
+
+	[Fact]
 	public void CorruptSavedCoinsArePrintedAndTheMenuStillOpens()
 	{
 		Game.Start();

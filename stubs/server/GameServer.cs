@@ -88,7 +88,7 @@ public class GameServer
 	{
 		string path = c.Request.Url.AbsolutePath, token = Token(c);
 		string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-		Console.WriteLine(c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery);
+		Console.WriteLine(c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery + (body == "" ? "" : " " + body));
 		if (path == "/api/v1/register/uuid/")
 		{
 			string uuid = JsonDocument.Parse(body).RootElement.GetProperty("uuid").GetString();
