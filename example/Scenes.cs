@@ -56,7 +56,7 @@ public static class Scenes
 			if (bonus == 14)
 				add(typeof(bonuslevel14));
 			if (bonus == 21)
-				Launchers(((bonuslevel21)add(typeof(bonuslevel21))).cube);
+				Park(((bonuslevel21)add(typeof(bonuslevel21))).cube, "cube", launcher);
 			add(typeof(musicforbtn));
 			add(typeof(scriptformusic));
 		}
@@ -96,14 +96,17 @@ public static class Scenes
 		return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
 	}
 
-	// The cubes wait, inactive, at the left launcher, where the code parks them.
-	static void Launchers(GameObject[] cubes)
+	// The left launcher, where levels 21's and BonusLevel21's code parks a cube.
+	static readonly Vector3 launcher = new Vector3(-5.02f, -7.82f, 5);
+
+	// Objects that wait, inactive, where the code parks them until it brings them in.
+	static void Park(GameObject[] objects, string tag, Vector3 position)
 	{
-		foreach (var c in cubes)
+		foreach (var o in objects)
 		{
-			c.tag = "cube";
-			c.transform.position = new Vector3(-5.02f, -7.82f, 5);
-			c.SetActive(false);
+			o.tag = tag;
+			o.transform.position = position;
+			o.SetActive(false);
 		}
 	}
 
@@ -151,16 +154,11 @@ public static class Scenes
 					c.AddComponent<cubefor18>();
 				break;
 			case 21:
-				Launchers(((Level21)script).cube);
+				Park(((Level21)script).cube, "cube", launcher);
 				break;
 			case 24:
 				((Level24)script).mainCube.AddComponent<cubefor24>();
-				foreach (var c in ((Level24)script).line)
-				{
-					c.tag = "s1";
-					c.transform.position = new Vector3(0, 9, 0);
-					c.SetActive(false);
-				}
+				Park(((Level24)script).line, "s1", new Vector3(0, 9, 0));
 				break;
 			case 25:
 				for (int i = 0; i < 20; i++)

@@ -91,6 +91,13 @@ public static class Game
 		});
 	}
 
+	// A touch on an object where it is now.
+	public static void Tap(GameObject target)
+	{
+		var p = target.transform.position;
+		Do(FormattableString.Invariant($"tap {p.x} {p.y}"));
+	}
+
 	public static T Get<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
 	// A saved entry whose name and value are encrypted with Shifr's shared values; null when absent.

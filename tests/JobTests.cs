@@ -224,8 +224,8 @@ public class JobTests
 		Assert.StartsWith("00:59:", Timer.timershow);
 
 		Game.Do("press mainscriptbonus.PressStart", "wait 1");
-		var cube = Game.Get<bonuslevel21>().cube.First(c => c.activeSelf).transform.position;
-		Game.Do(FormattableString.Invariant($"tap {cube.x} {cube.y}"), "press mainscriptbonus.PressCoin");
+		Game.Tap(Game.Get<bonuslevel21>().cube.First(c => c.activeSelf));
+		Game.Do("press mainscriptbonus.PressCoin");
 		Assert.Equal("Levels", Scenes.Name);
 		Game.Restart();
 		Assert.Equal(1, Splash.coins);

@@ -65,12 +65,6 @@ public class LevelTests
 		Assert.Equal(150, MainScript.score);
 	}
 
-	static void Tap(GameObject target)
-	{
-		var p = target.transform.position;
-		Game.Do(FormattableString.Invariant($"tap {p.x} {p.y}"));
-	}
-
 	[Fact]
 	public void Level7ScoresATapOnTheCube()
 	{
@@ -228,7 +222,7 @@ public class LevelTests
 		var level = Start<Level21>(21, "wait 1");
 		var cube = level.cube.First(c => c.activeSelf);
 		Assert.True(cube.transform.position.y > -7.82f);
-		Tap(cube);
+		Game.Tap(cube);
 		Assert.Equal(1, MainScript.score);
 		Assert.False(cube.activeSelf);
 	}
