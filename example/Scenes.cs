@@ -56,7 +56,7 @@ public static class Scenes
 			if (bonus == 14)
 				add(typeof(bonuslevel14));
 			if (bonus == 21)
-				Park(((bonuslevel21)add(typeof(bonuslevel21))).cube, "cube", launcher);
+				Launchers(((bonuslevel21)add(typeof(bonuslevel21))).cube);
 			add(typeof(musicforbtn));
 			add(typeof(scriptformusic));
 		}
@@ -96,8 +96,12 @@ public static class Scenes
 		return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
 	}
 
-	// The left launcher, where levels 21's and BonusLevel21's code parks a cube.
-	static readonly Vector3 launcher = new Vector3(-5.02f, -7.82f, 5);
+	// The launchers where levels 21's and BonusLevel21's code parks cubes 0 to 3 (left) and 4 to 7 (right).
+	static void Launchers(GameObject[] cube)
+	{
+		Park(cube.Take(4).ToArray(), "cube", new Vector3(-5.02f, -7.82f, 5));
+		Park(cube.Skip(4).ToArray(), "cube", new Vector3(5.02f, -7.82f, 5));
+	}
 
 	// Objects that wait, inactive, where the code parks them until it brings them in.
 	static void Park(GameObject[] objects, string tag, Vector3 position)
@@ -154,7 +158,7 @@ public static class Scenes
 					c.AddComponent<cubefor18>();
 				break;
 			case 21:
-				Park(((Level21)script).cube, "cube", launcher);
+				Launchers(((Level21)script).cube);
 				break;
 			case 24:
 				((Level24)script).mainCube.AddComponent<cubefor24>();

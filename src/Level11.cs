@@ -96,6 +96,7 @@ public class Level11 : MonoBehaviour {
                 }
                 y1 = 0; y2 = 0;
                 time = 0;
+                istime = false;
             }
 
             if (isfinish)

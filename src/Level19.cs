@@ -108,7 +108,7 @@ public class Level19 : MonoBehaviour
               
 
                 count = startbtn;
-                count += 1;
+                count = (count + 1) % 16;
             }
             else
             {

@@ -204,9 +204,8 @@ public class Level21 : MonoBehaviour
 
                 if (raycasthit && raycasthit.transform.tag == "cube")
                 {
-                    // A tapped cube is always sent to the left launcher, even a right-side one,
-                    // and is moved again on its next launch.
-                    raycasthit.transform.position = new Vector3(-5.02f, -7.82f, 5);
+                    // A tapped cube goes back to its own launcher: cubes 0 to 3 left, 4 to 7 right.
+                    raycasthit.transform.position = new Vector3(System.Array.IndexOf(cube, raycasthit.transform.gameObject) < 4 ? -5.02f : 5.02f, -7.82f, 5);
                     raycasthit.transform.gameObject.SetActive(false);
 
                     MainScript.score += 1;

@@ -196,7 +196,7 @@ public class Level22 : MonoBehaviour
                 Number[num] = UnityEngine.Random.Range(var, var+5);
 
 
-                btnText[num].text = Number[num].ToString();
+                btnText[num].text = Number[num].ToString() + (Number[num] == 9 ? "." : "");
             }
 
 

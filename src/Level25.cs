@@ -138,8 +138,11 @@ public class Level25 : MonoBehaviour
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene("levels");
         }
-        // The column keeps falling even before the round starts or while paused, because this loop
-        // is outside the start/pause check.
+        // The column falls and takes flicks only while the round runs.
+        if (!MainScript.isstart || MainScript.ispause)
+        {
+            return;
+        }
         for (int i = 0; i < 20; i++)
         {
             fig[i].transform.Translate(Vector3.down * Time.deltaTime * 7f);

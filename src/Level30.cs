@@ -46,9 +46,8 @@ public class Level30 : MonoBehaviour
                 go.SetActive(true);
             }
         }
-        // Releases score even before the round starts or while paused, because this check is
-        // outside the start/pause block.
-        if (Input.GetMouseButtonUp(0))
+        // Releases score only while the round runs.
+        if (Input.GetMouseButtonUp(0) && MainScript.isstart && !MainScript.ispause)
         {
             // Bands are 1 unit tall: 1 point near 3.4 or -5.3, 2 near 2 or -3.9, 3 near 0.5 or
             // -2.4, and 10 near -0.97. Some gaps between bands are not the same size.

@@ -97,8 +97,9 @@ public class Level7 : MonoBehaviour
                 Cube.GetComponent<Rigidbody2D>().AddForce(new Vector2(force * 0 * 0.01f * Time.deltaTime, force * -2 * 0.01f * Time.deltaTime), ForceMode2D.Impulse);
 
                 // Clearing the flag makes this relaunch happen once, and also lets a later fresh
-                // start in the same session reset score and time.
+                // start in the same session reset score and time; the opening kick is not given.
                 MainScript.iscontinue = false;
+                isstart = true;
             }
 
             if(Input.GetMouseButtonDown(0))

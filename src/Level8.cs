@@ -402,8 +402,7 @@ public class Level8 : MonoBehaviour {
 		// layout handled below; cubepos2 is never chosen.
 		rand = Random.Range (2, 12);
 		// Rerolling the same layout twice in a row is avoided by stepping to a neighbour: a repeat
-		// of 11 becomes 4, any other repeat becomes rand+1. savenum is only updated when no repeat
-		// occurs, so after a bumped repeat it still holds the earlier value.
+		// of 11 becomes 4, any other repeat becomes rand+1, and savenum then holds the bumped value.
 		if (savenum != rand) {
 			savenum = rand;
 		} else {
@@ -417,6 +416,7 @@ public class Level8 : MonoBehaviour {
 					rand++;
 				}
 			}
+			savenum = rand;
 		}
 		if (rand == 2) {
 			cubepos1 ();

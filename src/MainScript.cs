@@ -50,9 +50,9 @@ public class MainScript : MonoBehaviour
     // метод захватывает неактивность игры если приложение свернуто
     void OnApplicationFocus(bool focusStatus)
     {
-        // The pause state follows focusStatus as passed. When it is true, timeScale 0 also stops
-        // physics, and resuming goes through PressPause.
-        ispause = focusStatus;
+        // Focus given back pauses the game; focus lost keeps a pause already set. While paused,
+        // timeScale 0 also stops physics, and resuming goes through PressPause.
+        ispause = focusStatus || ispause;
 
 			if (ispause == true)
 			{

@@ -27,6 +27,12 @@ public class Music : MonoBehaviour
 		{
 			base.GetComponent<AudioSource>().volume = 0f;
 			base.GetComponent<AudioSource>().Stop();
+			// The music plays on the one-shot object, so that is what turning it off stops.
+			GameObject shot = GameObject.Find("One shot audio");
+			if (shot != null)
+			{
+				Destroy(shot);
+			}
 		}
 	}
 }

@@ -126,9 +126,9 @@ public class Result : MonoBehaviour
         {
             int countfreevideo = PlayerPrefs.GetInt("freevideo");
             countfreevideo++;
-            // The panel is offered only when the count is exactly 10 and a rewarded video is ready
-            // from one of the networks. The count returns to 0 only when the panel is shown.
-            if (countfreevideo == 10)
+            // The panel is offered once the count reaches 10 and a rewarded video is ready from
+            // one of the networks. The count returns to 0 only when the panel is shown.
+            if (countfreevideo >= 10)
             {
                 if (Chartboost.hasRewardedVideo(CBLocation.Default) || Advertisement.IsReady() || AdColony.IsVideoAvailable(zoneID))
                 {

@@ -29,7 +29,7 @@ public class bonuslevel14 : MonoBehaviour {
 		{
 		mainscriptbonus.timergame = Random.Range (5, 10);
 		}
-		if(rand>5 && rand<9)
+		if(rand>=5 && rand<9)
 		{
 			mainscriptbonus.timergame = Random.Range (10, 15);
 		}

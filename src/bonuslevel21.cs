@@ -22,7 +22,7 @@ public class bonuslevel21 : MonoBehaviour {
 		{
 			mainscriptbonus.timergame = Random.Range (5, 10);
 		}
-		if(rand>5 && rand<9)
+		if(rand>=5 && rand<9)
 		{
 			mainscriptbonus.timergame = Random.Range (10, 15);
 		}
@@ -104,7 +104,7 @@ public class bonuslevel21 : MonoBehaviour {
 				RaycastHit2D hit = Physics2D.Raycast (Camera.main.ScreenToWorldPoint (Input.mousePosition), Vector2.zero);
 					if (hit) {
 						if (hit.transform.tag == "cube") {
-							hit.transform.position = new Vector3 (-5.02f, -7.82f, 5);
+							hit.transform.position = new Vector3 (System.Array.IndexOf (cube, hit.transform.gameObject) < 4 ? -5.02f : 5.02f, -7.82f, 5);
 							hit.transform.gameObject.SetActive (false);
 							mainscriptbonus.score++;
 						}

@@ -60,7 +60,7 @@ public class forAbout : MonoBehaviour {
 	}
 	public IEnumerator Login()
 		{
-		string url = "http://ads.example/api/v1/auth/";
+		string url = "https://ads.example/api/v1/auth/";
 		WWWForm form = new WWWForm();
 		form.AddField("username", "YOUR_USERNAME");
 		form.AddField("email", "user@mail.example");
@@ -72,12 +72,12 @@ public class forAbout : MonoBehaviour {
 			yield return idurlAll;
 		}
 		
-		if(idurlAll.isDone || String.IsNullOrEmpty(idurlAll.error))
+		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
 			
 			string result = idurlAll.text;
 			JSONNode search = JSON.Parse(idurlAll.text);
-			Access_token = search["token"].ToString();
+			Access_token = (string)search["token"];
 		}
 	}
 	public IEnumerator GetData(string game_name, string os)
@@ -86,14 +86,14 @@ public class forAbout : MonoBehaviour {
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
 		WWWForm form = new WWWForm();
-		WWW idurlAll = new WWW("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
-		Debug.Log ("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
+		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
+		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
 		{
 			yield return idurlAll;
 		}
 		
-		if(idurlAll.isDone || String.IsNullOrEmpty(idurlAll.error))
+		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
 		
 			JSONNode N = JSON.Parse(idurlAll.text);
@@ -123,14 +123,14 @@ public class forAbout : MonoBehaviour {
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
 		WWWForm form = new WWWForm();
-		WWW idurlAll = new WWW("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
-		Debug.Log ("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
+		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
+		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
 		{
 			yield return idurlAll;
 		}
 		
-		if(idurlAll.isDone || String.IsNullOrEmpty(idurlAll.error))
+		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
 			Debug.Log(idurlAll.text);
 			JSONNode N = JSON.Parse(idurlAll.text);
@@ -156,14 +156,14 @@ public class forAbout : MonoBehaviour {
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
 		WWWForm form = new WWWForm();
-		WWW idurlAll = new WWW("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
-		Debug.Log ("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
+		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
+		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
 		{
 			yield return idurlAll;
 		}
 		
-		if(idurlAll.isDone || String.IsNullOrEmpty(idurlAll.error))
+		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
 
 			Debug.Log(idurlAll.text);
@@ -183,10 +183,10 @@ public class forAbout : MonoBehaviour {
 		Debug.Log ("LoadBanerCreative");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		string url = "http://ads.example/api/v1/ads/project-file/"+id+"/";
+		string url = "https://ads.example/api/v1/ads/project-file/"+id+"/";
 		WWW www = new WWW(url,null, headers);
 		yield return www;
-		if(www.isDone||String.IsNullOrEmpty(www.error))
+		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
 		baner_creative [name] = www.texture;			
 		}
@@ -197,10 +197,10 @@ public class forAbout : MonoBehaviour {
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		string url = "http://ads.example/api/v1/ads/project-file/"+id+"/";
+		string url = "https://ads.example/api/v1/ads/project-file/"+id+"/";
 		WWW www = new WWW(url,null, headers);
 		yield return www;
-		if(www.isDone||String.IsNullOrEmpty(www.error))
+		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
 			icon_tex [name] = www.texture;
 
@@ -211,10 +211,10 @@ public class forAbout : MonoBehaviour {
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		string url = "http://ads.example/api/v1/ads/project-file/"+id+"/";
+		string url = "https://ads.example/api/v1/ads/project-file/"+id+"/";
 		WWW www = new WWW(url,null, headers);
 		yield return www;
-		if(www.isDone||String.IsNullOrEmpty(www.error))
+		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
 			baner_tex [name] = www.texture;
 			countbaner++;
@@ -224,10 +224,10 @@ public class forAbout : MonoBehaviour {
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		string url = "http://ads.example/api/v1/ads/project-file/"+id+"/";
+		string url = "https://ads.example/api/v1/ads/project-file/"+id+"/";
 		WWW www = new WWW(url,null, headers);
 		yield return www;
-		if(www.isDone||String.IsNullOrEmpty(www.error))
+		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
 			baner_texline [name] = www.texture;
 			tex = baner_texline [name];
@@ -239,10 +239,10 @@ public class forAbout : MonoBehaviour {
 		Debug.Log ("LoadFullScreen");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		string url = "http://ads.example/api/v1/ads/project-file/"+id+"/";
+		string url = "https://ads.example/api/v1/ads/project-file/"+id+"/";
 		WWW www = new WWW(url,null, headers);
 		yield return www;
-		if(www.isDone||String.IsNullOrEmpty(www.error))
+		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
 			full_tex = www.texture;
 		}
@@ -253,14 +253,14 @@ public class forAbout : MonoBehaviour {
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
 		WWWForm form = new WWWForm();
-		WWW idurlAll = new WWW("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
-		Debug.Log ("http://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
+		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
+		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
 		{
 			yield return idurlAll;
 		}
 		
-		if(idurlAll.isDone || String.IsNullOrEmpty(idurlAll.error))
+		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
 			Debug.Log (idurlAll.text);
 			JSONNode N = JSON.Parse(idurlAll.text);

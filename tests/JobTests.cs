@@ -10,7 +10,7 @@ public class JobTests
 	[Fact]
 	public void StartLoadsTheCoinsAndSoundAndOpensTheMenu()
 	{
-		Game.Start();
+		Assert.DoesNotContain("forAbout", Game.Said(() => Game.Start()));
 		Assert.Equal("Menu", Scenes.Name);
 		Assert.Equal(0, Splash.coins);
 		Assert.True(Menu.isvoice && Menu.ismusic);
@@ -27,7 +27,10 @@ public class JobTests
 	public void SoundAndMusicTogglesAreSavedForTheNextStart()
 	{
 		Game.Start();
-		Game.Do("press Menu.PressVoice", "press Menu.PressStart", "press Levels.PressMusic");
+		Game.Do("press Menu.PressVoice", "press Menu.PressStart");
+		Assert.NotNull(GameObject.Find("One shot audio"));
+		Game.Do("press Levels.PressMusic");
+		Assert.Null(GameObject.Find("One shot audio"));
 		Assert.Equal("off", PlayerPrefs.GetString("isvoise"));
 		Assert.Equal("off", PlayerPrefs.GetString("ismusic"));
 
@@ -114,6 +117,9 @@ public class JobTests
 		Game.Do("press MainScript.PressPause", "wait 1");
 		Assert.False(main.pausepanel.gameObject.activeSelf);
 		Assert.Equal("57", main.textTimer.text);
+		Game.Do("press MainScript.PressPause", "focus false", "press MainScript.PressPause", "wait 1");
+		Assert.False(main.pausepanel.gameObject.activeSelf);
+		Assert.Equal("56", main.textTimer.text);
 
 		Game.Do("press MainScript.PressRestart");
 		Assert.Equal(Splash.textQuestionRestart, main.textQuestion.text);

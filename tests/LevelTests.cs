@@ -122,8 +122,8 @@ public class LevelTests
 		Game.Do("drag 0 -5 0 -3 0.5");
 		float up = plank.velocity.y;
 		Assert.True(up > 0);
-		Game.Do("drag 0 -3 0 -5 0.5");
-		Assert.True(plank.velocity.y < up);
+		Game.Do("wait 2", "drag 0 -3 0 -5 0.5");
+		Assert.Equal(0, plank.velocity.y, 3);
 
 		Game.Do("collide finish22 Level11.Planka", "wait 0.1");
 		Assert.Equal(1, MainScript.score);
@@ -270,6 +270,8 @@ public class LevelTests
 		int shape = Array.FindIndex(level.fig, f => f.tag == level.tagright);
 		Game.Do("set Level25.fig[" + shape + "] position 0 0 -1", "drag 0 0 5 0 0.1", "wait 1.5");
 		Assert.Equal(1, MainScript.score);
+		Game.Do("press MainScript.PressPause", "set Level25.fig[" + shape + "] position 0 0 -1", "drag 0 0 5 0 0.1", "press MainScript.PressPause", "wait 1.5");
+		Assert.Equal(1, MainScript.score);
 	}
 
 	[Fact]
@@ -328,6 +330,8 @@ public class LevelTests
 		Start<Level30>(30, "set Level30.go position 0 -1", "tap 0 0");
 		Assert.Equal(10, MainScript.score);
 		Game.Do("set Level30.go position 0 3.4", "tap 0 0");
+		Assert.Equal(11, MainScript.score);
+		Game.Do("press MainScript.PressPause", "set Level30.go position 0 -1", "tap 0 0");
 		Assert.Equal(11, MainScript.score);
 	}
 }
