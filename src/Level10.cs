@@ -59,7 +59,7 @@ public class Level10 : MonoBehaviour {
         string hash = Shifr.Encrypt("level10", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
         if (PlayerPrefs.HasKey(hash))
         {
-            string result = Shifr.Decrypt((PlayerPrefs.GetString(hash)), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(hash), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
             // This throws if the decrypted text is not an integer.
             Result.savescore = System.Convert.ToInt32(result);
         }

@@ -30,7 +30,7 @@ public class Level11 : MonoBehaviour {
         string hash = Shifr.Encrypt("level11", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
         if (PlayerPrefs.HasKey(hash))
         {
-            string result = Shifr.Decrypt((PlayerPrefs.GetString(hash)), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(hash), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
             Result.savescore = System.Convert.ToInt32(result);
         }
         else

@@ -37,7 +37,7 @@ public class Level12 : MonoBehaviour {
         string hash = Shifr.Encrypt("level12", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
         if (PlayerPrefs.HasKey(hash))
         {
-            string result = Shifr.Decrypt((PlayerPrefs.GetString(hash)), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(hash), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
             Result.savescore = System.Convert.ToInt32(result);
         }
         else

@@ -88,7 +88,7 @@ public class Level13 : MonoBehaviour {
         string hash = Shifr.Encrypt("level13", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
         if (PlayerPrefs.HasKey(hash))
         {
-            string result = Shifr.Decrypt((PlayerPrefs.GetString(hash)), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(hash), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
             Result.savescore = System.Convert.ToInt32(result);
         }
         else

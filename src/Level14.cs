@@ -31,7 +31,7 @@ public class Level14 : MonoBehaviour
         string hash = Shifr.Encrypt("level14", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
         if (PlayerPrefs.HasKey(hash))
         {
-            string result = Shifr.Decrypt((PlayerPrefs.GetString(hash)), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(hash), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
             Result.savescore = System.Convert.ToInt32(result);
         }
         else

@@ -198,7 +198,7 @@ public class Level25 : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(touch);
             }
-            hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit)
             {
                 if (hit.transform.tag == "circle" || hit.transform.tag == "cube" || hit.transform.tag == "tringle" || hit.transform.tag == "hex")

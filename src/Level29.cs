@@ -117,7 +117,7 @@ public class Level29 : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(touch);
             }
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit)
             {
                 if (hit.transform.tag == "cube")
@@ -134,7 +134,7 @@ public class Level29 : MonoBehaviour
 
             // The impulse uses the full world position of the release point, so it grows with the
             // distance from the world origin, not from the object.
-            go[countfig].GetComponent<Rigidbody2D>().AddForce((Vector2)(Camera.main.ScreenToWorldPoint(Input.mousePosition) * 15f), ForceMode2D.Impulse);
+            go[countfig].GetComponent<Rigidbody2D>().AddForce(Camera.main.ScreenToWorldPoint(Input.mousePosition) * 15f, ForceMode2D.Impulse);
             countfig = -1;
         }
     }

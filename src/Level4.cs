@@ -110,7 +110,7 @@ public class Level4 : MonoBehaviour
             }
             // An empty nowTag means no tile is held, so the first tap only records and hides a
             // tile; a second tap with a different tag does nothing.
-            if(nowTag == btn.tag.ToString())
+            if(nowTag == btn.tag)
             {
                 nowTag = string.Empty;
                 btn.gameObject.SetActive(false);
@@ -119,7 +119,7 @@ public class Level4 : MonoBehaviour
             }
             else if(nowTag == string.Empty)
             {
-                nowTag = btn.tag.ToString();
+                nowTag = btn.tag;
                 btn.gameObject.SetActive(false);
             }
 

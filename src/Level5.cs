@@ -155,7 +155,7 @@ public class Level5 : MonoBehaviour
                 }
 
                 // A zero-direction ray hits only the collider under the tap point.
-                RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if(hit)
                 {
                     // Red cubes are hit but ignored, so tapping them neither scores nor removes

@@ -104,7 +104,7 @@ public class Level7 : MonoBehaviour
 
             if(Input.GetMouseButtonDown(0))
             {
-                RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
                 if(hit)
                 {

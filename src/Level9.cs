@@ -71,7 +71,7 @@ public class Level9 : MonoBehaviour
 
             if (Input.GetMouseButton(0))
             {
-                RaycastHit2D hit =  Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit =  Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit && hit.transform.tag == "s1")
                 {
                     // Only x follows the pointer; y is kept so the cube keeps falling, and z is

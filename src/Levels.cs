@@ -133,7 +133,7 @@ public class Levels : MonoBehaviour
         Application.OpenURL("http://game.example/share");
         // Saving this key hides btnRate in Update. The coin amount is set on every press.
         var key = Shifr.Encrypt("rate", "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
-        var value = ("1");
+        var value = "1";
         PlayerPrefs.SetString(key, value);
         PlayerPrefs.Save();
         addcoins.coin = 40;

@@ -162,7 +162,7 @@ public class Menu : MonoBehaviour
 
 		}
 
-		var contentPath = Application.persistentDataPath + ("/share.jpg");
+		var contentPath = Application.persistentDataPath + "/share.jpg";
 		File.WriteAllBytes(contentPath, www.bytes);
 
 
