@@ -83,7 +83,7 @@ public class Menu : MonoBehaviour
 	{
 		txtOpen.text = Splash.open;
 		Soundobj1.gameObject.SetActive(false);
-		UnityEngine.Object.DontDestroyOnLoad(Soundobj1);
+		DontDestroyOnLoad(Soundobj1);
 
 		if (PlayerPrefs.GetString("isvoise") == "on")
 		{
@@ -103,19 +103,19 @@ public class Menu : MonoBehaviour
 		}
 		if (isvoice)
 		{
-			Voice.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 1f);
+			Voice.GetComponent<Image>().color = new Color(255f, 255f, 255f, 1f);
 		}
 		else
 		{
-			Voice.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 0.39f);
+			Voice.GetComponent<Image>().color = new Color(255f, 255f, 255f, 0.39f);
 		}
 		if (ismusic)
 		{
-			Music.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 1f);
+			Music.GetComponent<Image>().color = new Color(255f, 255f, 255f, 1f);
 		}
 		else
 		{
-			Music.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 0.39f);
+			Music.GetComponent<Image>().color = new Color(255f, 255f, 255f, 0.39f);
 		}
 
 		string ads = Shifr.Encrypt("ads");
@@ -154,7 +154,7 @@ public class Menu : MonoBehaviour
 			PlayerPrefs.SetString(oneshare, twitterScore);
 			PlayerPrefs.Save();
 		}
-		String path = Path.Combine(Application.streamingAssetsPath, "share.jpg");
+		string path = Path.Combine(Application.streamingAssetsPath, "share.jpg");
 
 		WWW www = new WWW(path);
 		while (!www.isDone)
@@ -195,19 +195,19 @@ public class Menu : MonoBehaviour
 	{
 		if (isvoice)
 		{
-			Voice.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 1f);
+			Voice.GetComponent<Image>().color = new Color(255f, 255f, 255f, 1f);
 		}
 		else
 		{
-			Voice.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 0.39f);
+			Voice.GetComponent<Image>().color = new Color(255f, 255f, 255f, 0.39f);
 		}
 		if (ismusic)
 		{
-			Music.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 1f);
+			Music.GetComponent<Image>().color = new Color(255f, 255f, 255f, 1f);
 		}
 		else
 		{
-			Music.GetComponent<UnityEngine.UI.Image>().color = new Color(255f, 255f, 255f, 0.39f);
+			Music.GetComponent<Image>().color = new Color(255f, 255f, 255f, 0.39f);
 		}
 	}
 
@@ -365,7 +365,7 @@ public class Menu : MonoBehaviour
 	{
 		if (isvoice)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(menuon);
+			GetComponent<AudioSource>().PlayOneShot(menuon);
 		}
 		isvoice = !isvoice;
 		Menu.funmusic();
@@ -380,12 +380,12 @@ public class Menu : MonoBehaviour
 		{
 			if (isvoice)
 			{
-				base.GetComponent<AudioSource>().PlayOneShot(menuoff);
+				GetComponent<AudioSource>().PlayOneShot(menuoff);
 			}
 		}
 		else if (isvoice)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(menuon);
+			GetComponent<AudioSource>().PlayOneShot(menuon);
 		}
 		SetSoundImage();
 		Menu.funmusic();
@@ -395,7 +395,7 @@ public class Menu : MonoBehaviour
 	{
 		if (isvoice)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(pause);
+			GetComponent<AudioSource>().PlayOneShot(pause);
 		}
 		Aboutnew.scene = "m";
 		SceneManager.LoadScene("About");
@@ -405,7 +405,7 @@ public class Menu : MonoBehaviour
 	{
 		if (isvoice)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(pause);
+			GetComponent<AudioSource>().PlayOneShot(pause);
 		}
 		SceneManager.LoadScene("Leaderboardmenu");
 	}

@@ -8,8 +8,8 @@ public class Music : MonoBehaviour
 	{
 		if (Menu.ismusic)
 		{
-			base.GetComponent<AudioSource>().volume = 0.5f;
-			AudioSource.PlayClipAtPoint(this.fon, base.transform.position);
+			GetComponent<AudioSource>().volume = 0.5f;
+			AudioSource.PlayClipAtPoint(fon, transform.position);
 		}
 	}
 
@@ -17,16 +17,16 @@ public class Music : MonoBehaviour
 	{
 		if (Menu.ismusic)
 		{
-			base.GetComponent<AudioSource>().volume = 0.5f;
+			GetComponent<AudioSource>().volume = 0.5f;
 			if (GameObject.Find("One shot audio") == null)
 			{
-				AudioSource.PlayClipAtPoint(this.fon, base.transform.position);
+				AudioSource.PlayClipAtPoint(fon, transform.position);
 			}
 		}
 		else
 		{
-			base.GetComponent<AudioSource>().volume = 0f;
-			base.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().volume = 0f;
+			GetComponent<AudioSource>().Stop();
 			// The music plays on the one-shot object, so that is what turning it off stops.
 			GameObject shot = GameObject.Find("One shot audio");
 			if (shot != null)

@@ -747,7 +747,7 @@ public class Result : MonoBehaviour
 	System.Collections.IEnumerator LoadData()
 	{
 	
-		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		WWWForm form = new WWWForm();
 		
 		string ossys = string.Empty;
 		// On platforms other than Android and iOS, os_slug is sent empty.
@@ -762,7 +762,7 @@ public class Result : MonoBehaviour
 		form.AddField( "os_slug", ossys  );
 	
 
-		UnityEngine.WWW postRequest = new UnityEngine.WWW("http://adv.example/advertisement", form);
+		WWW postRequest = new WWW("http://adv.example/advertisement", form);
 
 		if( postRequest.isDone == false )
 			yield return postRequest;
