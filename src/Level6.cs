@@ -161,8 +161,7 @@ public class Level6 : MonoBehaviour
 
         // The target is drawn from the first 15 shuffled values, so it is always on one of the
         // buttons.
-        int rand2 = NumberArray[UnityEngine.Random.Range(0, 15)];
-        NumberMain = rand2;
+        NumberMain = NumberArray[UnityEngine.Random.Range(0, 15)];
         textMain.text = NumberMain.ToString();
     }
 

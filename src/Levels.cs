@@ -133,8 +133,7 @@ public class Levels : MonoBehaviour
         Application.OpenURL("http://game.example/share");
         // Saving this key hides btnRate in Update. The coin amount is set on every press.
         var key = Shifr.Encrypt("rate", "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
-        var value = "1";
-        PlayerPrefs.SetString(key, value);
+        PlayerPrefs.SetString(key, "1");
         PlayerPrefs.Save();
         addcoins.coin = 40;
     }
@@ -431,7 +430,7 @@ public class Levels : MonoBehaviour
         PlayerPrefs.SetString(coin, coin1);
 
         var start = Shifr.Encrypt("level_active" + (val + 1).ToString(), "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
-        var start1 = Shifr.Encrypt("level_active1"+ (val + 1).ToString(), "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256); ;
+        var start1 = Shifr.Encrypt("level_active1"+ (val + 1).ToString(), "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
         PlayerPrefs.SetString(start, start1);
         isactive[val] = true;
         marketserver.iid = val;

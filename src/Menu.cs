@@ -138,8 +138,7 @@ public class Menu : MonoBehaviour
 	{
 		Application.OpenURL("http://bit.ly/70seconds");
 		string rate = Shifr.Encrypt("rate");
-		string twitterScore = "1";
-		PlayerPrefs.SetString(rate, twitterScore);
+		PlayerPrefs.SetString(rate, "1");
 		PlayerPrefs.Save();
 		btnRate.SetActive(false);
 		addcoins.coin = 40;
@@ -150,8 +149,7 @@ public class Menu : MonoBehaviour
 		string oneshare = Shifr.Encrypt("oneshare");
 		if (!PlayerPrefs.HasKey(oneshare))
 		{
-			string twitterScore = "1";
-			PlayerPrefs.SetString(oneshare, twitterScore);
+			PlayerPrefs.SetString(oneshare, "1");
 			PlayerPrefs.Save();
 		}
 		string path = Path.Combine(Application.streamingAssetsPath, "share.jpg");

@@ -302,11 +302,7 @@ public class Result : MonoBehaviour
 						string leveladv3 = Shifr.Encrypt("level" + (i+1).ToString ());
 					   if (PlayerPrefs.HasKey(leveladv3))
                         {
-                            
-							int savescore1 = 0;
-							savescore1 = System.Convert.ToInt32(Shifr.Decrypt(PlayerPrefs.GetString(leveladv3)));
-                           
-                            s += savescore1 * koef[i];
+                            s += System.Convert.ToInt32(Shifr.Decrypt(PlayerPrefs.GetString(leveladv3))) * koef[i];
                          
                         }
                     }
@@ -913,9 +909,7 @@ public class Result : MonoBehaviour
 
 		// Once a "rate" entry exists, the rate prompt and the shop's rate button stay hidden.
 		string str = Shifr.Encrypt("rate");
-		string str1 = "1";
-
-		PlayerPrefs.SetString(str, str1);
+		PlayerPrefs.SetString(str, "1");
 		PlayerPrefs.Save();
 
         addcoins.coin = 40;

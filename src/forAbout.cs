@@ -74,8 +74,6 @@ public class forAbout : MonoBehaviour {
 		
 		if(idurlAll.isDone && String.IsNullOrEmpty(idurlAll.error))
 		{
-			
-			string result = idurlAll.text;
 			JSONNode search = JSON.Parse(idurlAll.text);
 			Access_token = (string)search["token"];
 		}
@@ -85,7 +83,6 @@ public class forAbout : MonoBehaviour {
 		
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		WWWForm form = new WWWForm();
 		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
 		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
@@ -122,7 +119,6 @@ public class forAbout : MonoBehaviour {
 		Debug.Log ("GetDataBanerLine");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		WWWForm form = new WWWForm();
 		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
 		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
@@ -155,7 +151,6 @@ public class forAbout : MonoBehaviour {
 		Debug.Log ("GetDataCreative");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		WWWForm form = new WWWForm();
 		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
 		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
@@ -252,7 +247,6 @@ public class forAbout : MonoBehaviour {
 		Debug.Log("GetDataBaner");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
-		WWWForm form = new WWWForm();
 		WWW idurlAll = new WWW("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty,null, headers);
 		Debug.Log ("https://ads.example/api/v1/ads/projects/?game_name="+game_name+"&oc="+os+string.Empty);
 		if(!idurlAll.isDone)
