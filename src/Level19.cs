@@ -90,7 +90,7 @@ public class Level19 : MonoBehaviour
     }
 
 
-    public void PressBtn(int name)
+    public void PressBtn(int num)
     {
         if(MainScript.isstart==true && MainScript.ispause == false)
         {
@@ -101,9 +101,9 @@ public class Level19 : MonoBehaviour
             {
                 SetColor();
 
-                startbtn = name;
+                startbtn = num;
 
-                img[name].GetComponent<Image>().color = new Color(0.20392157f, 0f,  0.18039216f, 1f);
+                img[num].GetComponent<Image>().color = new Color(0.20392157f, 0f,  0.18039216f, 1f);
 
               
 
@@ -114,13 +114,13 @@ public class Level19 : MonoBehaviour
             {
 
                 // Presses that are not the next cell in order are ignored, without a penalty.
-                if (name == count)
+                if (num == count)
                 {
 
                     count += 1;
 
 
-                    img[name].GetComponent<Image>().color = new Color(0.20392157f, 0f, 0.18039216f, 1f);
+                    img[num].GetComponent<Image>().color = new Color(0.20392157f, 0f, 0.18039216f, 1f);
                 }
 
                 // Wraps from 15 to 0, so a loop can start anywhere and must go all the way around
@@ -152,7 +152,7 @@ public class Level19 : MonoBehaviour
 
 
 
-                    img[name].GetComponent<Image>().color = new Color(0.20392157f, 0f, 0.18039216f, 1f);
+                    img[num].GetComponent<Image>().color = new Color(0.20392157f, 0f, 0.18039216f, 1f);
                 }
 
 

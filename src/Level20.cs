@@ -68,7 +68,7 @@ public class Level20 : MonoBehaviour
     }
 
 
-    public void PressImg(int name)
+    public void PressImg(int num)
     {
         if (MainScript.isstart == true && MainScript.ispause==false)
         {
@@ -82,7 +82,7 @@ public class Level20 : MonoBehaviour
             if (countput < countred)
             {
 
-                if (cube[name].tag == "red")
+                if (cube[num].tag == "red")
                 {
                     if (Menu.isvoice == true)
                     {
@@ -91,7 +91,7 @@ public class Level20 : MonoBehaviour
                     }
 
                     MainScript.score += 1;
-                    cube[name].gameObject.SetActive(false);
+                    cube[num].gameObject.SetActive(false);
                     countput += 1;
                 }
 
@@ -108,7 +108,7 @@ public class Level20 : MonoBehaviour
 
                 // Once every red cube is gone, any cube counts, including one tapped twice.
                 MainScript.score += 1;
-                cube[name].gameObject.SetActive(false);
+                cube[num].gameObject.SetActive(false);
                 countput += 1;
             }
 

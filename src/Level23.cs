@@ -20,11 +20,11 @@ public class Level23 : MonoBehaviour
     {
         // The PlayerPrefs key is itself the encrypted level name, so the same arguments must be
         // passed to both Encrypt and Decrypt or the saved best score is never found.
-        string Object = Shifr.Encrypt("level23", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-        if (PlayerPrefs.HasKey(Object))
+        string key = Shifr.Encrypt("level23", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+        if (PlayerPrefs.HasKey(key))
         {
-            string m = Shifr.Decrypt(PlayerPrefs.GetString(Object), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-            Result.savescore = Convert.ToInt32(m);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(key), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+            Result.savescore = Convert.ToInt32(result);
 
         }
         else

@@ -29,11 +29,11 @@ public class Level27 : MonoBehaviour
         x = left.transform.position.x;
         x1 = right.transform.position.x;
 
-        string Object = Shifr.Encrypt("level13", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-        if (PlayerPrefs.HasKey(Object))
+        string key = Shifr.Encrypt("level13", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+        if (PlayerPrefs.HasKey(key))
         {
-            string m = Shifr.Decrypt(PlayerPrefs.GetString(Object), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-            Result.savescore = Convert.ToInt32(m);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(key), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+            Result.savescore = Convert.ToInt32(result);
         }
         else
         {

@@ -63,11 +63,11 @@ public class Level3 : MonoBehaviour
     void Start()
     {
         GenarateNumberArray();
-        string Object = Shifr.Encrypt("level3", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-        if (PlayerPrefs.HasKey(Object))
+        string key = Shifr.Encrypt("level3", "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+        if (PlayerPrefs.HasKey(key))
         {
-            string m = Shifr.Decrypt(PlayerPrefs.GetString(Object), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
-            Result.savescore = Convert.ToInt32(m);
+            string result = Shifr.Decrypt(PlayerPrefs.GetString(key), "PASSWORD_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "16CHARSLONG12345", 256);
+            Result.savescore = Convert.ToInt32(result);
 
         }
         else

@@ -28,10 +28,10 @@ public class Level4 : MonoBehaviour
     {
         // The save key is the encrypted level name, so the same call with the same arguments must
         // be used wherever the best score is written.
-        string name = Shifr.Encrypt("level4", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
-        if (PlayerPrefs.HasKey(name))
+        string key = Shifr.Encrypt("level4", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+        if (PlayerPrefs.HasKey(key))
         {
-            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(name), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(key), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
 
             // Convert.ToInt32 throws if the decrypted text is not an integer.
             Result.savescore = Convert.ToInt32(decrypt);

@@ -29,10 +29,10 @@ public class Level5 : MonoBehaviour
     
     void Start()
     {
-        string name = Shifr.Encrypt("level5", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
-        if (PlayerPrefs.HasKey(name))
+        string key = Shifr.Encrypt("level5", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+        if (PlayerPrefs.HasKey(key))
         {
-            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(name), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(key), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
 
             Result.savescore = Convert.ToInt32(decrypt);
         }

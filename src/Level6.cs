@@ -39,10 +39,10 @@ public class Level6 : MonoBehaviour
 
 
         // Same key scheme as the other levels; the level name must match the one used when saving.
-        string name = Shifr.Encrypt("level6", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
-        if (PlayerPrefs.HasKey(name))
+        string key = Shifr.Encrypt("level6", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+        if (PlayerPrefs.HasKey(key))
         {
-            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(name), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
+            string decrypt = Shifr.Decrypt(PlayerPrefs.GetString(key), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256); 
 
             Result.savescore = Convert.ToInt32(decrypt);
         }

@@ -36,13 +36,13 @@ public class Level8 : MonoBehaviour {
 		// The PlayerPrefs key is itself the encrypted level name, and the stored value is
 		// encrypted with the same parameters, so both calls must use identical arguments or the
 		// saved best score will not be found or will not decode.
-		string encstr2 = Shifr.Encrypt ("level8", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
-		if(PlayerPrefs.HasKey(encstr2))
+		string key = Shifr.Encrypt ("level8", "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+		if(PlayerPrefs.HasKey(key))
 		{
-			string encstr = Shifr.Decrypt (PlayerPrefs.GetString(encstr2), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
+			string result = Shifr.Decrypt (PlayerPrefs.GetString(key), "sab", "lab", "SHA1", 2, "16CHARSLONG12345", 256);
 			// Convert.ToInt32 throws if the decrypted text is not a number, so a corrupted entry
 			// stops Start here.
-			Result.savescore = System.Convert.ToInt32 (encstr);
+			Result.savescore = System.Convert.ToInt32 (result);
 		}
 		else
 		{

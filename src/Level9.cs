@@ -21,12 +21,12 @@ public class Level9 : MonoBehaviour
         MainScript.isgameover = false;
         // The key is built with the same arguments as in MainScript.PressStart and Levels.Start,
         // so a change in any argument means saved best scores are no longer found.
-        var level = Shifr.Encrypt("level9", "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
-        if (PlayerPrefs.HasKey(level))
+        var key = Shifr.Encrypt("level9", "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
+        if (PlayerPrefs.HasKey(key))
         {
-            var a = Shifr.Decrypt(PlayerPrefs.GetString(level), "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
+            var result = Shifr.Decrypt(PlayerPrefs.GetString(key), "PASSPHRASE", "SALT", "SHA1", 2, "16CHARSLONG12345", 256);
             // Convert.ToInt32 throws if the decrypted text is not an integer.
-            Result.savescore = System.Convert.ToInt32(a);
+            Result.savescore = System.Convert.ToInt32(result);
         }
         else
         {

@@ -211,16 +211,16 @@ public class Result : MonoBehaviour
     
         Timer.newtimer = true;
         Menu.isopenpresent = false; 
-        // Range with ints excludes the upper bound, so a is 0, 1 or 2 and one of the three bonus
+        // Range with ints excludes the upper bound, so num is 0, 1 or 2 and one of the three bonus
         // levels always loads.
-        int a = UnityEngine.Random.Range(0,3);
-        if(a==0){
+        int num = UnityEngine.Random.Range(0,3);
+        if(num==0){
             SceneManager.LoadScene("BonusLevel5");
         }
-       if(a==1){
+       if(num==1){
             SceneManager.LoadScene("BonusLevel14");
         }
-		if(a==2){
+		if(num==2){
             SceneManager.LoadScene("BonusLevel21");
         }
 	}
@@ -625,8 +625,8 @@ public class Result : MonoBehaviour
                 btnRate.SetActive(false);
             }
 
-            string advshrere = Shifr.Encrypt("oneshare");
-			if (!PlayerPrefs.HasKey(advshrere))
+            string advshare = Shifr.Encrypt("oneshare");
+			if (!PlayerPrefs.HasKey(advshare))
             {
                 btnShare.SetActive(true);
             }
@@ -959,15 +959,15 @@ public class Result : MonoBehaviour
 
         AndroidJavaClass intentTemp = new AndroidJavaClass("android.content.Intent");
 
-        AndroidJavaObject inetnt = new AndroidJavaObject("android.content.Intent");
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
 
-        inetnt.Call<AndroidJavaObject>("setAction", intentTemp.GetStatic<string>("ACTION_SEND"));
-        inetnt.Call<AndroidJavaObject>("setType", "image/*");
+        intent.Call<AndroidJavaObject>("setAction", intentTemp.GetStatic<string>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("setType", "image/*");
 
-        inetnt.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_SUBJECT"), "70 seconds!");
-        inetnt.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_TITLE"), "70 seconds");
+        intent.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_SUBJECT"), "70 seconds!");
+        intent.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_TITLE"), "70 seconds");
     
-        inetnt.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_TEXT"), "Play 70 seconds!\n http://link.example/70seconds\n http://games.example");
+        intent.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_TEXT"), "Play 70 seconds!\n http://link.example/70seconds\n http://games.example");
 
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 		AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
@@ -978,12 +978,12 @@ public class Result : MonoBehaviour
         Debug.Log("File exist : " + fileExist);
         // The image is attached only if the copy exists; otherwise only the text is shared.
         if (fileExist)
-            inetnt.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_STREAM"), uriObject);
+            intent.Call<AndroidJavaObject>("putExtra", intentTemp.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
-        currentActivity.Call("startActivity", inetnt);
+        currentActivity.Call("startActivity", intent);
 
     }
     private void initializeEventHandlers()

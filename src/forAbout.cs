@@ -173,7 +173,7 @@ public class forAbout : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator LoadBanerCreative(string id,int name)
+	IEnumerator LoadBanerCreative(string id,int num)
 	{
 		Debug.Log ("LoadBanerCreative");
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
@@ -183,12 +183,12 @@ public class forAbout : MonoBehaviour {
 		yield return www;
 		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
-		baner_creative [name] = www.texture;			
+		baner_creative [num] = www.texture;			
 		}
 	}
 
 
-	IEnumerator LoadIcon(string id,int name)
+	IEnumerator LoadIcon(string id,int num)
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
@@ -197,12 +197,12 @@ public class forAbout : MonoBehaviour {
 		yield return www;
 		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
-			icon_tex [name] = www.texture;
+			icon_tex [num] = www.texture;
 
 			counticon++;
 		}
 	}
-	IEnumerator LoadBaner(string id,int name)
+	IEnumerator LoadBaner(string id,int num)
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
@@ -211,11 +211,11 @@ public class forAbout : MonoBehaviour {
 		yield return www;
 		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
-			baner_tex [name] = www.texture;
+			baner_tex [num] = www.texture;
 			countbaner++;
 		}
 	}
-	IEnumerator LoadBanerLine(string id,int name)
+	IEnumerator LoadBanerLine(string id,int num)
 	{
 		var headers = new System.Collections.Generic.Dictionary<string, string>();
 		headers.Add("Authorization","Token "+Access_token);
@@ -224,8 +224,8 @@ public class forAbout : MonoBehaviour {
 		yield return www;
 		if(www.isDone&&String.IsNullOrEmpty(www.error))
 		{
-			baner_texline [name] = www.texture;
-			tex = baner_texline [name];
+			baner_texline [num] = www.texture;
+			tex = baner_texline [num];
 			countbanerline++;
 		}
 	}

@@ -183,9 +183,9 @@ public class mainscriptbonus : MonoBehaviour {
 	public void PressCoin()
 	{
 		Splash.coins+=score;
-		string text = Shifr.Encrypt("coins","PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);
-		string text1 = Shifr.Encrypt(Splash.coins.ToString(),"PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);	
-		PlayerPrefs.SetString(text,text1);
+		string key = Shifr.Encrypt("coins","PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);
+		string value = Shifr.Encrypt(Splash.coins.ToString(),"PASSPHRASE","SALT","SHA1",2,"16CHARSLONG12345",256);	
+		PlayerPrefs.SetString(key,value);
 		PlayerPrefs.Save();
 		SceneManager.LoadScene("Levels");
 	}
